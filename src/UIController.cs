@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using CodeStage.AntiCheat.ObscuredTypes;
 
 /// <summary>
 /// Scene-wide controller for the menu screens. It keeps curBoxType as the screen in front and uses
@@ -218,8 +217,8 @@ public class UIController : MonoBehaviour
 		if (m_tryRoleLeaveSeconds <= 0)
 			return;
 		
-		StopCoroutine(TryTimeCountDown());
-		StartCoroutine(TryTimeCountDown());
+		StopCoroutine("TryTimeCountDown");
+		StartCoroutine("TryTimeCountDown");
 	}
 
 	public IEnumerator TryTimeCountDown()
@@ -774,28 +773,28 @@ public class UIController : MonoBehaviour
 			break;
 		
 		case UIBoxType.NewAchievementBox:
-			SkillBoxScr.preBoxType = curBoxType;
+			NewAchievementBoxSrc.preBoxType = curBoxType;
 			NewAchievementBoxSrc.Show();
 			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
 			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.RankingBox:
-			SkillBoxScr.preBoxType = curBoxType;
+			RankingBoxScr.preBoxType = curBoxType;
 			RankingBoxScr.Show();
 			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
 			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.AwardNameListBox:
-			SkillBoxScr.preBoxType = curBoxType;
+			AwardNameListBoxScr.preBoxType = curBoxType;
 			AwardNameListBoxScr.Show();
 			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
 			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.AwardNotificationBox:
-			SkillBoxScr.preBoxType = curBoxType;
+			AwardNotificationBoxScr.preBoxType = curBoxType;
 			AwardNotificationBoxScr.Show();
 			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
 			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);

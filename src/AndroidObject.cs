@@ -1,0 +1,7 @@
+using UnityEngine;
+
+//the Android side
+public class AndroidObject : SingletonBase<AndroidObject>
+{
+    public AndroidJavaObject JO = new AndroidJavaObject("com.unity3d.player.UnityPlayer");
+}

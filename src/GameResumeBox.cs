@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class GameResumeBox : MonoSingletonBase<GameResumeBox>
+{
+    public void ResumeGame()
+    {
+        GameData.Instance.IsPause = false;
+    }
+}

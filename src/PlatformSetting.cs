@@ -1,0 +1,4 @@
+public class PlatformSetting : SingletonBase<PlatformSetting>
+{
+    public _ChanelType ChannelType;
+}

@@ -1,0 +1,4 @@
+public static class QualitySetting
+{
+    public static bool IsHighQuality = true;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace Norneria
+{
+    public class UIProgress : MonoBehaviour
+    {
+    }
+}
