@@ -1,16 +1,13 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 //=副本界面=
-public class DuplicateBoxManage : UIBoxBase
+public class DuplicateBoxManage : JoyHandBoxBase
 {
     public static DuplicateBoxManage Instance;
     public GameObject DoubleCoinObj;            //永久双倍金币按钮
     public GameObject vipGiftObj;               //Vip 特惠礼包按钮
     public int showItemId;                      //DoubleCoinObj 的商店行
-    public List<Transform> buttons = new List<Transform>();
 
     public override void Init()
     {
@@ -28,39 +25,7 @@ public class DuplicateBoxManage : UIBoxBase
 
     public void InitDuplicateBoxButtonList()
     {
-        StartCoroutine(InitBoxButtonList());
-    }
-
-    public void ReInitBoxButtonList()
-    {
-        StartCoroutine(InitBoxButtonList());
-    }
-
-    IEnumerator InitBoxButtonList()
-    {
-        yield return new WaitForSeconds(0.1f);
-        UIController.Instance.boxButtonList.Clear();
-        UIController.Instance.buttonIndex = 0;
-        // Hidden buttons (double coin bought, VIP gift taken) are left out.
-        UIController.Instance.boxButtonList.AddRange(buttons.FindAll(b => b.gameObject.activeInHierarchy));
-        UpdateHandPosition();
-    }
-
-    public void UpdateHandPosition()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            Transform trans = UIController.Instance.boxButtonList[UIController.Instance.buttonIndex];
-            UIController.Instance.joyHand.position = trans.position - new Vector3(-20, 20, 0);
-        }
-    }
-
-    public void JoyHandOK()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            UIController.Instance.boxButtonList[UIController.Instance.buttonIndex].GetComponent<tk2dUIItem>().SimulateClick();
-        }
+        ReInitBoxButtonList();
     }
 
     //VIP 且今天还没领取时显示
@@ -75,13 +40,6 @@ public class DuplicateBoxManage : UIBoxBase
         UIController.Instance.Hide(UIBoxType.DuplicateBox);
         UIController.Instance.moneyBox.Show(ModelBox.Instance.Back);
         ModelBox.Instance.ReInitBoxButtonList();
-    }
-
-    public override void Back()
-    {
-        ButtonOnClickEventCollectTool.CollectButtonOnClickEvent();
-        AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
-        Hide();
     }
 
     #region 按钮事件响应

@@ -1,14 +1,12 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using PayBuild;
 
 //=礼包界面=: pays a gift, credits it on "Success" and calls bought
-public class GiftBox : UIBoxBase
+public class GiftBox : JoyHandBoxBase
 {
     public static GiftBox Instance;
-    public List<Transform> buttons = new List<Transform>();
     PayItemType payItemType;
     Action bought;
     List<Transform> preButtons = new List<Transform>();     //the list of the screen behind, given back on Hide
@@ -30,33 +28,7 @@ public class GiftBox : UIBoxBase
     public override void Show()
     {
         gameObject.SetActive(true);
-        StartCoroutine(InitBoxButtonList());
-    }
-
-    IEnumerator InitBoxButtonList()
-    {
-        yield return new WaitForSeconds(0.3f);
-        UIController.Instance.boxButtonList.Clear();
-        UIController.Instance.buttonIndex = 0;
-        UIController.Instance.boxButtonList.AddRange(buttons);
-        UpdateHandPosition();
-    }
-
-    public void UpdateHandPosition()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            Transform trans = UIController.Instance.boxButtonList[UIController.Instance.buttonIndex];
-            UIController.Instance.joyHand.position = trans.position - new Vector3(-20, 20, 0);
-        }
-    }
-
-    public void JoyHandOK()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            UIController.Instance.boxButtonList[UIController.Instance.buttonIndex].GetComponent<tk2dUIItem>().SimulateClick();
-        }
+        ReInitBoxButtonList();
     }
 
     public override void Hide()
@@ -66,13 +38,6 @@ public class GiftBox : UIBoxBase
         UIController.Instance.buttonIndex = 0;
         UIController.Instance.Hide(UIBoxType.GiftBox);
         gameObject.SetActive(false);
-    }
-
-    public override void Back()
-    {
-        ButtonOnClickEventCollectTool.CollectButtonOnClickEvent();
-        AudioManger.Instance.PlaySound(AudioManger.SoundName.CloseBtClick);
-        Hide();
     }
 
     void BuyBtOnClick()

@@ -1,12 +1,7 @@
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-
 //=主界面=
-public class MainInterfaceControl : UIBoxBase
+public class MainInterfaceControl : JoyHandBoxBase
 {
     public static MainInterfaceControl Instance;
-    public List<Transform> buttons = new List<Transform>();
 
     public override void Init()
     {
@@ -22,33 +17,7 @@ public class MainInterfaceControl : UIBoxBase
 
     public void delayInitBoxButtonList()
     {
-        StartCoroutine(InitBoxButtonList());
-    }
-
-    IEnumerator InitBoxButtonList()
-    {
-        yield return new WaitForSeconds(0.1f);
-        UIController.Instance.boxButtonList.Clear();
-        UIController.Instance.buttonIndex = 0;
-        UIController.Instance.boxButtonList.AddRange(buttons);
-        UpdateHandPosition();
-    }
-
-    public void UpdateHandPosition()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            Transform trans = UIController.Instance.boxButtonList[UIController.Instance.buttonIndex];
-            UIController.Instance.joyHand.position = trans.position - new Vector3(-20, 20, 0);
-        }
-    }
-
-    public void JoyHandOK()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            UIController.Instance.boxButtonList[UIController.Instance.buttonIndex].GetComponent<tk2dUIItem>().SimulateClick();
-        }
+        ReInitBoxButtonList();
     }
 
     public override void Hide()
@@ -70,7 +39,6 @@ public class MainInterfaceControl : UIBoxBase
         AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
         SingletonBase<PlayerData>.Instance.SetGameMode("WuJin");
         UIController.Instance.Show(UIBoxType.ModelBox);
-        Hide();
     }
 
     void XunBaoBtOnClick()

@@ -1,14 +1,11 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 
 //=模式选择界面=
-public class ModelBox : UIBoxBase
+public class ModelBox : JoyHandBoxBase
 {
     public static ModelBox Instance;
     public ModelInfo modelInfo;
-    public List<Transform> buttons = new List<Transform>();
     public EasyFontTextMesh achieveCountText;   //成就提示
     public GameObject vipMark;
 
@@ -36,40 +33,10 @@ public class ModelBox : UIBoxBase
     public override void Show()
     {
         gameObject.SetActive(true);
+        UIController.Instance.MainInterfaceScr.gameObject.SetActive(false);   //the mode screen takes the main screen's place
         ShowTotalAchieveCount();
         refleshVipShow();
         ReInitBoxButtonList();
-    }
-
-    public void ReInitBoxButtonList()
-    {
-        StartCoroutine(InitBoxButtonList());
-    }
-
-    IEnumerator InitBoxButtonList()
-    {
-        yield return new WaitForSeconds(0.1f);
-        UIController.Instance.boxButtonList.Clear();
-        UIController.Instance.buttonIndex = 0;
-        UIController.Instance.boxButtonList.AddRange(buttons);
-        UpdateHandPosition();
-    }
-
-    public void UpdateHandPosition()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            Transform trans = UIController.Instance.boxButtonList[UIController.Instance.buttonIndex];
-            UIController.Instance.joyHand.position = trans.position - new Vector3(-20, 20, 0);
-        }
-    }
-
-    public void JoyHandOK()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            UIController.Instance.boxButtonList[UIController.Instance.buttonIndex].GetComponent<tk2dUIItem>().SimulateClick();
-        }
     }
 
     public void ShowTotalAchieveCount()

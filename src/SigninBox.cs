@@ -1,14 +1,12 @@
-using System.Collections;
 using UnityEngine;
 
-//签到: an overlay; the item list first, then the award panel in its place
-public class SigninBox : UIBoxBase
+//签到: an overlay; the item list first, then the award panel in its place. Its buttons are the sign-in button of
+//the item list and the sure button of the award panel: only the one on the shown panel enters the hand list.
+public class SigninBox : JoyHandBoxBase
 {
     public static SigninBox Instance;
     public Transform awardTran;
     public Transform signinItemParent;
-    public Transform signinBtn;
-    public Transform sureBtn;
 
     public override void Init()
     {
@@ -17,47 +15,19 @@ public class SigninBox : UIBoxBase
 
     public override void Show()
     {
-        gameObject.SetActive(true);
         awardTran.gameObject.SetActive(false);
         signinItemParent.gameObject.SetActive(true);
-        BlackBGControl.Instance.ShowBlackBG(49, 0.3f, 0.5f, EventLayer.UI);
-        ReInitSiginBoxButtonList();
+        base.Show();
     }
 
     public void ReInitSiginBoxButtonList()
     {
-        StartCoroutine(InitBoxButtonList(signinBtn));
+        ReInitBoxButtonList();
     }
 
     public void ReInitSiginBoxButtonList2()
     {
-        StartCoroutine(InitBoxButtonList(sureBtn));
-    }
-
-    IEnumerator InitBoxButtonList(Transform button)
-    {
-        yield return new WaitForSeconds(0.3f);
-        UIController.Instance.boxButtonList.Clear();
-        UIController.Instance.buttonIndex = 0;
-        UIController.Instance.boxButtonList.Add(button);
-        UpdateHandPosition();
-    }
-
-    public void UpdateHandPosition()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            Transform trans = UIController.Instance.boxButtonList[UIController.Instance.buttonIndex];
-            UIController.Instance.joyHand.position = trans.position - new Vector3(-20, 20, 0);
-        }
-    }
-
-    public void JoyHandOK()
-    {
-        if (UIController.Instance.buttonIndex >= 0 && UIController.Instance.buttonIndex < UIController.Instance.boxButtonList.Count)
-        {
-            UIController.Instance.boxButtonList[UIController.Instance.buttonIndex].GetComponent<tk2dUIItem>().SimulateClick();
-        }
+        ReInitBoxButtonList();
     }
 
     //签到: the award panel in place of the item list
