@@ -146,6 +146,7 @@ public static class MenuScene
 		ui.SkillBoxScr = skill;
 
 		VipBoxControl vip = Screen<VipBoxControl>(UIBoxType.VipBox);
+		vip.preBoxType = UIBoxType.ModelBox;
 		vip.noVipCon = Node("NoVip", vip.transform).transform;
 		vip.yesVipCon = Node("YesVip", vip.transform).transform;
 		vip.BuyBtnTrans = Button("VipBuyBt", vip, "BuyBtOnClick", 0, -150, vip.noVipCon);
