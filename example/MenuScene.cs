@@ -113,8 +113,8 @@ public static class MenuScene
 		model.achieveCountText = Text("AchieveCount", model.buttons[0], "", 40, 40);
 		model.vipMark = Node("VipMark", model.buttons[2], true, 40, 40);
 		ModelInfo info = model.modelInfo = Add<ModelInfo>("ModelInfo", model.transform, 0, 200);
-		info.timeSalerLabel = Add<TextMesh>("SaleTime", info.transform, -150, 0);
-		info.tryRoleLabel = Add<TextMesh>("TrialTime", info.transform, 150, 0);
+		info.timeSalerLabel = Add<TextMesh>("SaleTime", info.transform, -150, 0, false);
+		info.tryRoleLabel = Add<TextMesh>("TrialTime", info.transform, 150, 0, false);
 		ui.ModelBoxScr = model;
 
 		DuplicateBoxManage dup = Screen<DuplicateBoxManage>(UIBoxType.DuplicateBox);

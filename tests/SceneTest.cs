@@ -14,7 +14,7 @@ public abstract class SceneTest : IDisposable
 
 	protected SceneTest()
 	{
-		string prefs = Path.Combine(Path.GetTempPath(), "runner-test-prefs.txt");
+		string prefs = Path.Combine(Path.GetTempPath(), "runner-test-prefs-" + Environment.ProcessId + ".txt");
 		Environment.SetEnvironmentVariable("PLAYERPREFS_PATH", prefs);
 		File.Delete(prefs);
 		Host.Reset();
