@@ -1,17 +1,9 @@
-using System.Collections;
 using UnityEngine;
 
 public class GameGiftBox : MonoSingletonBase<GameGiftBox>
 {
     public void Show(PayItemType type, bool isGame)
     {
-        StartCoroutine(Pay(type, isGame));
-    }
-
-    private IEnumerator Pay(PayItemType type, bool isGame)
-    {
-        // 下一帧付款: PlayerUI 在 Show 之后才记下 click_type
-        yield return null;
         PayBuild.PayBuildPayManage.Instance.Pay(PayData.Instance.GetPayCode(type), result =>
         {
             if (result.CompareTo("Success") == 0)

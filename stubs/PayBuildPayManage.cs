@@ -14,7 +14,11 @@ namespace PayBuild
         public void Pay(int payCode, PayCallBack callBack)
         {
             Debug.Log("PayBuildPayManage.Pay " + payCode);
-            callBack(testAnswer);
+            // Like the SDK, it answers later: at the end of the frame, on the engine loop.
+            string answer = testAnswer;
+            System.Action answerOnce = null;
+            answerOnce = () => { Host.Tick -= answerOnce; callBack(answer); };
+            Host.Tick += answerOnce;
         }
     }
 }
