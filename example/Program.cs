@@ -29,7 +29,8 @@ public static class Program
 			case "ok": Press(KeyCode.Return); break;
 			case "back": Press(KeyCode.Escape); break;
 			case "click":
-				tk2dUIItem button = Host.Objects.Where(g => g.name == rest && g.activeInHierarchy)
+				// As in the engine, a touch does not reach a button whose collider is disabled.
+				tk2dUIItem button = Host.Objects.Where(g => g.name == rest && g.activeInHierarchy && (g.GetComponent<Collider>() == null || g.GetComponent<Collider>().enabled))
 					.Select(g => g.GetComponent<tk2dUIItem>()).FirstOrDefault(b => b != null);
 				if (button == null) Console.WriteLine("no active button " + rest);
 				else { button.SimulateClick(); Host.Frame(); }

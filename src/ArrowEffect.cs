@@ -1,3 +1,4 @@
+using PathologicalGames;
 using UnityEngine;
 
 public class ArrowEffect : MonoBehaviour
@@ -14,11 +15,18 @@ public class ArrowEffect : MonoBehaviour
 
     void Update()
     {
-        // 目标销毁或隐藏后回收, 回收时清掉所在路的标记
+        // 目标销毁或隐藏后回收: 任务箭头清掉所在路的标记, 危险箭头不占路, 直接回池
         if (target == null || !target.gameObject.activeInHierarchy)
         {
             target = null;
-            MissionPromptCheckManager.Instace.Recycle(transform);
+            if (name.StartsWith("DangerArrow"))
+            {
+                PoolManager.Pools["ItemPool"].Despawn(transform);
+            }
+            else
+            {
+                MissionPromptCheckManager.Instace.Recycle(transform);
+            }
             return;
         }
         transform.position = target.position + offset;

@@ -12,6 +12,12 @@ public class MoneyBox : MonoBehaviour
     {
         this.back = back;
         gameObject.SetActive(true);
+        Update();
+    }
+
+    // 显示期间跟随玩家当前的金币钻石数
+    void Update()
+    {
         coinText.text = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Coin).ToString();
         jewelText.text = PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString();
     }

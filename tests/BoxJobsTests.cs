@@ -158,6 +158,7 @@ public class BoxJobsTests : SceneTest
 		PlayerData.Instance.SetItemNum(Coin, 1400);
 		Copy("click StrengthBt", "wait 0.5", "click BuyStrength1Bt");
 		Assert.Equal(900, Count(Coin));
+		Assert.Equal("900", Active("Coins").GetComponent<EasyFontTextMesh>().text);
 		Assert.Equal(10, PlayerData.Instance.GetStrength());
 		Run("click BuyStrength3Bt");
 		Assert.NotNull(Active("GiftBox"));

@@ -113,7 +113,7 @@ public class GameJobsTests : SceneTest
 	}
 
 	[Fact]
-	public void OneMissionArrowPerLaneADangerArrowForANewPlayerAndARecycledArrowFreesItsLane()
+	public void OneMissionArrowPerLaneADangerArrowForANewPlayerAndARecycledArrowFreesItsLaneButADangerArrowFreesNone()
 	{
 		StartGame("KillDinosaur", newPlayer: true);
 		Run("hit DinosaurObstacle 2", "hit DinosaurObstacle 2.5", "hit LittleObstacle 0");
@@ -122,6 +122,11 @@ public class GameJobsTests : SceneTest
 		Run("wait 3.5");
 		Assert.Equal(0, ActiveCount("TargetArrow") + ActiveCount("DangerArrow"));
 		Run("hit DinosaurObstacle 2");
+		Assert.Equal(1, ActiveCount("TargetArrow"));
+		StartGame("CollectCoin", newPlayer: true);
+		Run("hit DinosaurObstacle 2", "wait 1", "hit Coin 2", "wait 2.1");
+		Assert.Equal(0, ActiveCount("DangerArrow"));
+		Run("hit Coin 2.5");
 		Assert.Equal(1, ActiveCount("TargetArrow"));
 	}
 

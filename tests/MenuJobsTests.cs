@@ -211,10 +211,12 @@ public class MenuJobsTests : SceneTest
 	}
 
 	[Fact]
-	public void TheVipButtonOpensTheVipBoxOnlyWithoutVip()
+	public void TheVipButtonOpensTheVipBoxOnlyWithoutVipAndAButtonWithItsColliderOffTakesNoTouch()
 	{
 		ModeScreen();
-		Run("click AchievementBt", "wait 0.5", "ok");
+		Run("click AchievementBt", "wait 0.5", "click GetAllBt");
+		Assert.Equal(0, Logged("sendUmengEvent(44,"));
+		Run("ok");
 		Assert.Equal(UIBoxType.VipBox, UI.curBoxType);
 		PlayerData.Instance.setVipValue(true);
 		ModeScreen();
