@@ -151,13 +151,16 @@ public class MenuJobsTests : SceneTest
 	}
 
 	[Fact]
-	public void ClosingTheRankingBoxReturnsToTheModeScreenAndLeavesTheSkillBoxAlone()
+	public void ClosingTheNewAchievementRankingOrAwardBoxesReturnsToTheModeScreenAndLeavesTheSkillBoxAlone()
 	{
 		ModeScreen();
 		UIBoxType skillPrevious = SkillBox.Instance.preBoxType;
-		UI.Show(UIBoxType.RankingBox);
-		Run("click RankingCloseBt");
-		Assert.Equal(UIBoxType.ModelBox, UI.curBoxType);
+		foreach (string box in new[] { "NewAchievement", "Ranking", "AwardNameList", "AwardNotification" })
+		{
+			UI.Show(Enum.Parse<UIBoxType>(box + "Box"));
+			Run("click " + box + "CloseBt");
+			Assert.Equal(UIBoxType.ModelBox, UI.curBoxType);
+		}
 		Assert.Equal(skillPrevious, SkillBox.Instance.preBoxType);
 	}
 
