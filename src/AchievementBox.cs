@@ -235,7 +235,7 @@ public class AchievementBox : UIBoxBase
     {
         Instance = this;
         InitItem();
-        MonoSingletonBase<AchievementCheckManage>.Instance.Init();
+        AchievementCheckManage.Instance.Init();
     }
     public override void Show()
     {
@@ -324,7 +324,7 @@ public class AchievementBox : UIBoxBase
     {
         BlackBGControl.Instance.HideBlackBG(0.3f);
         UIController.Instance.Hide(UIBoxType.AchievementBox);
-        MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
+        EventLayerController.Instance.SetEventLayer(EventLayer.UI);
         playTime = 0.3f;
 		// Slides out to y -1000, the side opposite where Show starts, and deactivates only when
 		// the tween completes.
@@ -334,7 +334,7 @@ public class AchievementBox : UIBoxBase
 
     void HideCall()
     {
-        gameObject.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         
     }
 

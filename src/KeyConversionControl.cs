@@ -195,8 +195,8 @@ public class KeyConversionControl : UIBoxBase
                 // until GetAwardOnClick restores it.
                 DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
                 BlackBGControl.Instance.ShowBlackBG(29, 0f, 0.7f, EventLayer.Dialog);
-                SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Coin, 5000);
-                SingletonBase<PlayerData>.Instance.SaveData();
+                PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, 5000);
+                PlayerData.Instance.SaveData();
                 break;
             case "2":           //获得8000金币
 
@@ -206,8 +206,8 @@ public class KeyConversionControl : UIBoxBase
                 DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
                 BlackBGControl.Instance.ShowBlackBG(29, 0f, 0.7f, EventLayer.Dialog);
 
-                SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Coin, 8000);
-                SingletonBase<PlayerData>.Instance.SaveData();
+                PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, 8000);
+                PlayerData.Instance.SaveData();
 
                 break;
             case "3":           //获得3个磁铁+2个护盾
@@ -217,9 +217,9 @@ public class KeyConversionControl : UIBoxBase
                 DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
                 BlackBGControl.Instance.ShowBlackBG(29, 0f, 0.7f, EventLayer.Dialog);
 
-                SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Magnet, 3);
-                SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.ProtectShield, 2);
-                SingletonBase<PlayerData>.Instance.SaveData();
+                PlayerData.Instance.AddItemNum(PlayerData.ItemType.Magnet, 3);
+                PlayerData.Instance.AddItemNum(PlayerData.ItemType.ProtectShield, 2);
+                PlayerData.Instance.SaveData();
 
                 break;
             case "4":           //获得50个钻石
@@ -229,8 +229,8 @@ public class KeyConversionControl : UIBoxBase
                 DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
                 BlackBGControl.Instance.ShowBlackBG(29, 0f, 0.7f, EventLayer.Dialog);
 
-                SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Jewel, 50);
-                SingletonBase<PlayerData>.Instance.SaveData();
+                PlayerData.Instance.AddItemNum(PlayerData.ItemType.Jewel, 50);
+                PlayerData.Instance.SaveData();
 
                 break;
             default:

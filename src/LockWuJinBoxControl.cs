@@ -106,7 +106,7 @@ public class LockWuJinBoxControl : UIBoxBase
 
     void HideCall()
     {
-        gameObject.gameObject.SetActive(false);
+        gameObject.SetActive(false);
 
         // Runs after the slide-out ends so the model box's hand cursor list is rebuilt only once
         // this box is gone.
@@ -136,7 +136,7 @@ public class LockWuJinBoxControl : UIBoxBase
         }
 
         // The mode is set right away, before the model box opens on either quality path.
-        SingletonBase<PlayerData>.Instance.SetGameMode("XunBao");
+        PlayerData.Instance.SetGameMode("XunBao");
         UIController.Instance.Hide(UIBoxType.MainInterface);
         this.Hide();
     }

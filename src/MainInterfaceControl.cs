@@ -37,7 +37,7 @@ public class MainInterfaceControl : JoyHandBoxBase
     {
         ButtonOnClickEventCollectTool.CollectButtonOnClickEvent();
         AudioManger.Instance.PlaySound(AudioManger.SoundName.ButtonClick);
-        SingletonBase<PlayerData>.Instance.SetGameMode("WuJin");
+        PlayerData.Instance.SetGameMode("WuJin");
         UIController.Instance.Show(UIBoxType.ModelBox);
     }
 

@@ -15,7 +15,7 @@ public class MissionPromptCheck : MonoBehaviour
 
             // The danger arrow is only for new players and only for dinosaur obstacles, and it
             // skips the one-per-lane limit, so it can share a lane with a mission arrow.
-            if (SingletonBase<PlayerData>.Instance.GetNewPlayerState() && item.itemType == ItemType.DinosaurObstacle)
+            if (PlayerData.Instance.GetNewPlayerState() && item.itemType == ItemType.DinosaurObstacle)
             {
                 // Offset of 5 up lifts the arrow above a tall dinosaur; the mission arrow for the
                 // same item uses the same height so both sit at one level.
@@ -24,7 +24,7 @@ public class MissionPromptCheck : MonoBehaviour
 
             // Only the current mission's item type gets a target arrow; every other item and
             // mission type falls through with no arrow.
-            switch (MonoSingletonBase<GameData>.Instance.curMissionType)
+            switch (GameData.Instance.curMissionType)
             {
                 // Little obstacles are short, so their arrow sits lower at 2 up; collectibles and
                 // escape targets use 2.5 up.

@@ -73,7 +73,7 @@ public class ShopItem : MonoBehaviour
 	public void SetBuyButtonText()
 	{
 		float costFloat = PayData.Instance.GetCost(ShopData.Instance.GetPayDataID(ItemID));
-		if (buyType == ShopItemType.DoubleCoin && SingletonBase<PlayerData>.Instance.GetForeverMultipleCoin() == 1)
+		if (buyType == ShopItemType.DoubleCoin && PlayerData.Instance.GetForeverMultipleCoin() == 1)
 		{
 			BuyButtonText.text = "已激活";
 			GetButton.enabled = false;
@@ -148,7 +148,7 @@ public class ShopItem : MonoBehaviour
 	public void BuyOnClick()
 	{
 		ButtonOnClickEventCollectTool.CollectButtonOnClickEvent(NameText.text);
-		if (!SingletonBase<PayJsonData>.Instance.GetIsActivedState(PayJsonType.Shop))
+		if (!PayJsonData.Instance.GetIsActivedState(PayJsonType.Shop))
 		{
 			Buy();
 			return;
@@ -165,7 +165,7 @@ public class ShopItem : MonoBehaviour
 
 	private void Buy()
 	{
-		if (buyType != ShopItemType.DoubleCoin || SingletonBase<PlayerData>.Instance.GetForeverMultipleCoin() != 1)
+		if (buyType != ShopItemType.DoubleCoin || PlayerData.Instance.GetForeverMultipleCoin() != 1)
 		{
 			PayBuild.PayBuildPayManage.Instance.Pay(payCodeIndex, new PayBuild.PayBuildPayManage.PayCallBack(PayCallBack));
 		}
@@ -179,24 +179,24 @@ public class ShopItem : MonoBehaviour
 			switch (buyType)
 			{
 			case ShopItemType.DoubleCoin:
-				SingletonBase<PlayerData>.Instance.SetForeverMultipleCoin(1);
+				PlayerData.Instance.SetForeverMultipleCoin(1);
 				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever, new string[2]
 				{
 					"用户钻石数",
-					SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
+					PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
 				});
-				Debug.Log(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever + "用户钻石数" + SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+				Debug.Log(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever + "用户钻石数" + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
 				BuyButtonText.text = "已激活";
 				DuplicateBoxManage.Instance.DoubleCoinObj.SetActive(false);
 				break;
 			case ShopItemType.Coin:
-				SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Coin, buyCount);
+				PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, buyCount);
 				CollectInfoEvent.SendEventWithCount(CollectInfoEvent.EventType.Purchase_Gold_, (buyCount + giftCount).ToString(), new string[2]
 				{
 					"用户钻石数",
-					SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
+					PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
 				});
-				Debug.Log(CollectInfoEvent.EventType.Purchase_Gold_ + (buyCount + giftCount) + "用户钻石数" + SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+				Debug.Log(CollectInfoEvent.EventType.Purchase_Gold_ + (buyCount + giftCount) + "用户钻石数" + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
 				break;
 			case ShopItemType.Jewel:
 			{
@@ -205,17 +205,17 @@ public class ShopItem : MonoBehaviour
 				{
 					num += Mathf.CeilToInt(0.2f * (float)buyCount);
 				}
-				SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Jewel, num);
+				PlayerData.Instance.AddItemNum(PlayerData.ItemType.Jewel, num);
 				CollectInfoEvent.SendEventWithCount(CollectInfoEvent.EventType.Purchase_Jewel_, (buyCount + giftCount).ToString(), new string[2]
 				{
 					"用户钻石数",
-					SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
+					PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
 				});
-				Debug.Log(CollectInfoEvent.EventType.Purchase_Jewel_ + (buyCount + giftCount) + "用户钻石数" + SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+				Debug.Log(CollectInfoEvent.EventType.Purchase_Jewel_ + (buyCount + giftCount) + "用户钻石数" + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
 				break;
 			}
 			case ShopItemType.Power:
-				SingletonBase<PlayerData>.Instance.AddStrength(buyCount);
+				PlayerData.Instance.AddStrength(buyCount);
 				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_Strength_Gift, new string[2]
 				{
 					"购买体力值",
@@ -226,13 +226,13 @@ public class ShopItem : MonoBehaviour
 			switch (giftType)
 			{
 			case ShopItemType.Coin:
-				SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Coin, giftCount);
+				PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, giftCount);
 				break;
 			case ShopItemType.Jewel:
-				SingletonBase<PlayerData>.Instance.AddItemNum(PlayerData.ItemType.Jewel, giftCount);
+				PlayerData.Instance.AddItemNum(PlayerData.ItemType.Jewel, giftCount);
 				break;
 			case ShopItemType.Power:
-				SingletonBase<PlayerData>.Instance.AddStrength(giftCount);
+				PlayerData.Instance.AddStrength(giftCount);
 				break;
 			}
 		}

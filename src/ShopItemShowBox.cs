@@ -37,18 +37,18 @@ public class ShopItemShowBox : UIBoxBase
 
 	public override void Show()
 	{
-		base.transform.localScale = Vector3.zero;
-		base.transform.localPosition = Vector3.zero;
-		base.gameObject.SetActive(true);
+		transform.localScale = Vector3.zero;
+		transform.localPosition = Vector3.zero;
+		gameObject.SetActive(true);
 		BlackBGControl.Instance.ShowBlackBG(60, 0.3f, 0.5f, EventLayer.UI);
 		DOTween.Kill("ShopItemShowBox");
 		if (QualitySetting.IsHighQuality)
 		{
-			base.transform.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutElastic).SetId("ShopItemShowBox");
+			transform.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutElastic).SetId("ShopItemShowBox");
 		}
 		else
 		{
-			base.transform.DOScale(Vector3.one, 0.3f).SetId("ShopItemShowBox");
+			transform.DOScale(Vector3.one, 0.3f).SetId("ShopItemShowBox");
 		}
         StartCoroutine(InitBoxButtonList());
 	}
@@ -80,7 +80,7 @@ public class ShopItemShowBox : UIBoxBase
 	{
 		DOTween.Kill("ShopItemShowBox");
 		BlackBGControl.Instance.HideBlackBG(0.3f);
-		base.transform.DOScale(Vector3.zero, 0.3f).SetId("ShopItemShowBox").OnComplete(HideCall);
+		transform.DOScale(Vector3.zero, 0.3f).SetId("ShopItemShowBox").OnComplete(HideCall);
         UIController.Instance.Hide(UIBoxType.ShopItemShowBox);
         if (preBoxType == UIBoxType.DuplicateBox)
         {
@@ -90,8 +90,8 @@ public class ShopItemShowBox : UIBoxBase
 
 	private void HideCall()
 	{
-		MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
-		base.gameObject.SetActive(false);
+		EventLayerController.Instance.SetEventLayer(EventLayer.UI);
+		gameObject.SetActive(false);
 	}
 
 	public override void Init()
@@ -116,16 +116,16 @@ public class ShopItemShowBox : UIBoxBase
 			payType = PayJsonType.PowerGift;
 			break;
 		}
-		if (SingletonBase<PayJsonData>.Instance.GetIsJsonCtrlBt())
+		if (PayJsonData.Instance.GetIsJsonCtrlBt())
 		{
-			text = SingletonBase<PayJsonData>.Instance.GetButtonText(payType, PayData.Instance.GetCost(ShopData.Instance.GetPayDataID(itemID)));
+			text = PayJsonData.Instance.GetButtonText(payType, PayData.Instance.GetCost(ShopData.Instance.GetPayDataID(itemID)));
 		}
 		else
 		{
 			text = PayData.Instance.GetPayBtName(ShopData.Instance.GetPayDataID(itemID));
 		}
-		text2 = SingletonBase<PayJsonData>.Instance.GetHintText(payType);
-		if (SingletonBase<PayJsonData>.Instance.GetHintTextDependOnBt())
+		text2 = PayJsonData.Instance.GetHintText(payType);
+		if (PayJsonData.Instance.GetHintTextDependOnBt())
 		{
 			DescText.text = "\"" + text + "\"" + text2;
 		}
@@ -133,18 +133,18 @@ public class ShopItemShowBox : UIBoxBase
 		{
 			DescText.text = text2;
 		}
-		CloseBtSprite.SetSprite(SingletonBase<PayJsonData>.Instance.GetCloseBtSprite(payType));
-		CloseBtSprite.scale = SingletonBase<PayJsonData>.Instance.GetCloseBtScale(payType);
-		DescText.FontColorTop = SingletonBase<PayJsonData>.Instance.GetHintTextColor(payType);
-		DescText.FontColorBottom = SingletonBase<PayJsonData>.Instance.GetHintTextColor(payType);
-		ButtonCollider.size = SingletonBase<PayJsonData>.Instance.GetGiftButtonTouchSize(payType);
+		CloseBtSprite.SetSprite(PayJsonData.Instance.GetCloseBtSprite(payType));
+		CloseBtSprite.scale = PayJsonData.Instance.GetCloseBtScale(payType);
+		DescText.FontColorTop = PayJsonData.Instance.GetHintTextColor(payType);
+		DescText.FontColorBottom = PayJsonData.Instance.GetHintTextColor(payType);
+		ButtonCollider.size = PayJsonData.Instance.GetGiftButtonTouchSize(payType);
 		if (DescText.EnableShadow)
 		{
-			DescText.ShadowColor = SingletonBase<PayJsonData>.Instance.GetHintTextShadowColor(payType);
+			DescText.ShadowColor = PayJsonData.Instance.GetHintTextShadowColor(payType);
 		}
 		if (DescText.EnableOutline)
 		{
-			DescText.OutlineColor = SingletonBase<PayJsonData>.Instance.GetHintTextOutlineColor(payType);
+			DescText.OutlineColor = PayJsonData.Instance.GetHintTextOutlineColor(payType);
 		}
 		GetBtText.text = text;
 		string discountText = ShopData.Instance.GetDiscountText(itemID);
@@ -193,17 +193,17 @@ public class ShopItemShowBox : UIBoxBase
 			switch (shopItemType)
 			{
 			case ShopItemType.DoubleCoin:
-				SingletonBase<PlayerData>.Instance.SetForeverMultipleCoin(1);
+				PlayerData.Instance.SetForeverMultipleCoin(1);
 				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever, new string[2]
 				{
 					"用户钻石数",
-					SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
+					PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
 				});
-				Debug.Log(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever + "用户钻石数" + SingletonBase<PlayerData>.Instance.GetItemNum(PlayerData.ItemType.Jewel));
+				Debug.Log(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever + "用户钻石数" + PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel));
 				DuplicateBoxManage.Instance.DoubleCoinObj.SetActive(false);
 				break;
 			case ShopItemType.Power:
-				SingletonBase<PlayerData>.Instance.AddStrength(120);
+				PlayerData.Instance.AddStrength(120);
                 CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_Strength_Gift, new string[2]
 				{
 					"购买体力值",

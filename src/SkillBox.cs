@@ -157,7 +157,7 @@ public class SkillBox : UIBoxBase
     void HideCall()
     {
         // Deactivates only when the slide-out finishes; a Kill from a new Show skips this call.
-        base.gameObject.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
 

@@ -156,7 +156,7 @@ public class UIController : MonoBehaviour
 		long nowTime = TimeTool.DateTimeToTimestamp(System.DateTime.Now);
 		UnityEngine.Debug.Log("NowTime" + nowTime);
 		
-		long firstGameTime = SingletonBase<PlayerData>.Instance.GetFirstInTime();
+		long firstGameTime = PlayerData.Instance.GetFirstInTime();
 		UnityEngine.Debug.Log("FirstInTime" + firstGameTime);
 		
 		// Sale time is 86400 seconds minus the time since the first launch. Example: first launch
@@ -167,7 +167,7 @@ public class UIController : MonoBehaviour
 		// If the day is already over, the sale is marked ended at once and no timer starts.
 		if (m_leaveSeconts <= 0)
 		{
-			SingletonBase<PlayerData>.Instance.setTimeSaler();
+			PlayerData.Instance.setTimeSaler();
 		}else
 		{
 			ModelBox.Instance.modelInfo.setTimeSalerLabel(m_leaveSeconts);
@@ -195,7 +195,7 @@ public class UIController : MonoBehaviour
 			{
 				// The sale is marked ended before the last label update. The label then receives a
 				// value of zero or less.
-				SingletonBase<PlayerData>.Instance.setTimeSaler();
+				PlayerData.Instance.setTimeSaler();
 			}
 			ModelBox.Instance.modelInfo.setTimeSalerLabel(m_leaveSeconts);
 
@@ -206,7 +206,7 @@ public class UIController : MonoBehaviour
 	public void InitTryRoleTime()
 	{
 		long nowTime = TimeTool.DateTimeToTimestamp(System.DateTime.Now);
-		long tryRoleTime = SingletonBase<PlayerData>.Instance.GetTryRoleTime();
+		long tryRoleTime = PlayerData.Instance.GetTryRoleTime();
 		// Trial time is 7200 seconds minus the time since the trial time was stored. Example: a
 		// trial stored 1800 seconds ago leaves 5400.
 		m_tryRoleLeaveSeconds = 2 * 60 * 60 - (nowTime - tryRoleTime);
@@ -609,32 +609,32 @@ public class UIController : MonoBehaviour
 			MainInterfaceScr.preBoxType = curBoxType;
 			MainInterfaceScr.Show();
 			moneyBox.Hide();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
+			EventLayerController.Instance.SetEventLayer(EventLayer.UI);
 			break;
 		case UIBoxType.ModelBox:
 			// Entries to the mode screen are counted only past minLevelStartCount.
-			if(SingletonBase<PlayerData>.Instance.GetCurrentChallengeLevel() > LoadingPage.Instance.minLevelStartCount)
+			if(PlayerData.Instance.GetCurrentChallengeLevel() > LoadingPage.Instance.minLevelStartCount)
 			{
 				LoadingPage.Instance.enterModelBoxCount += 1;
 			}
 			ModelBoxScr.preBoxType = curBoxType;
 			ModelBoxScr.Show();
 			moneyBox.Show(ModelBoxScr.Back);
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
+			EventLayerController.Instance.SetEventLayer(EventLayer.UI);
 			break;
 		case UIBoxType.SettingBox:
 			SettingBoxScr.preBoxType = curBoxType;
 			SettingBoxScr.Show();
 			// Dialog boxes move both event layers to Dialog. Full screens such as the main and
 			// mode screens use the UI layer and the money bar instead.
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 		case UIBoxType.ComplainBox:
 			ComplainBoxScr.preBoxType = curBoxType;
 			ComplainBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 		
 		case UIBoxType.QuitGameBox:
@@ -648,23 +648,23 @@ public class UIController : MonoBehaviour
 			{
 				QuitGameBoxScr.preBoxType = curBoxType;
 				QuitGameBoxScr.Show();
-				MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-				MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+				EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+				DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			}
 			break;
 		
 		case UIBoxType.NewTurnplateBox:
 			TurnplateBoxScr.preBoxType = curBoxType;
 			TurnplateBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.JiaFeiFundBox:
 			JiaFeiFundBoxSrc.preBoxType = curBoxType;
 			JiaFeiFundBoxSrc.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		
@@ -672,22 +672,22 @@ public class UIController : MonoBehaviour
 		case UIBoxType.KeyConversionBox:
 			KeyConversionBoxScr.preBoxType = curBoxType;
 			KeyConversionBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.ConversionCenterBox:
 			ConversionCenterBoxScr.preBoxType = curBoxType;
 			ConversionCenterBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.ShopBox:
 			ShopBoxScr.preBoxType = curBoxType;
 			ShopBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.DuplicateBox:
@@ -701,110 +701,110 @@ public class UIController : MonoBehaviour
 			// screen opened it.
 			StrengthBoxScr.preBoxType = UIBoxType.DuplicateBox;
 			StrengthBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
 			break;
 			
 		// These three cases change only the event layers to SecondDialog and set preBoxType. Show
 		// is not called on the box here.
 		case UIBoxType.GiftBox:
 			GiftBoxScr.preBoxType = curBoxType;
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.SecondDialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.SecondDialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
 			break;
 			
 		case UIBoxType.FirstGiftBox:
 			FirstGiftBoxScr.preBoxType = curBoxType;
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.SecondDialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.SecondDialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
 			break;
 			
 		case UIBoxType.RankRewardBox:
 			RankRewardBoxScr.preBoxType = curBoxType;
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.SecondDialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.SecondDialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.SecondDialog);
 			break;
 			
 		case UIBoxType.LevelInfoBox:
 			LevelInfoBoxScr.preBoxType = curBoxType;
 			LevelInfoBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.AoteJiazhuBox:
 			AoteJiazhuBoxScr.preBoxType = curBoxType;
 			AoteJiazhuBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 		
 		case UIBoxType.LockWuJinBox:
 			LockWuJinBoxScr.preBoxType = curBoxType;
 			LockWuJinBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.AchievementBox:
 			AchievementBoxScr.preBoxType = curBoxType;
 			AchievementBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 		case UIBoxType.NewActivityBox:
 			ActivityNoticeBoxScr.preBoxType = curBoxType;
 			ActivityNoticeBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.ShopItemShowBox:
 			ShopItemShowBoxScr.preBoxType = curBoxType;
 			ShopItemShowBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.SkillBox:
 			SkillBoxScr.preBoxType = curBoxType;
 			SkillBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 		
 		case UIBoxType.NewAchievementBox:
 			NewAchievementBoxSrc.preBoxType = curBoxType;
 			NewAchievementBoxSrc.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.RankingBox:
 			RankingBoxScr.preBoxType = curBoxType;
 			RankingBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.AwardNameListBox:
 			AwardNameListBoxScr.preBoxType = curBoxType;
 			AwardNameListBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.AwardNotificationBox:
 			AwardNotificationBoxScr.preBoxType = curBoxType;
 			AwardNotificationBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.LoginBox:
 			LoginBoxScr.preBoxType = curBoxType;
 			LoginBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			// Login, About Us and VIP also dim the background through BlackBGControl. Only Login
 			// undoes this in Hide.
 			BlackBGControl.Instance.ShowBlackBG(50, 0.5f, 0.5f, EventLayer.UI);
@@ -813,32 +813,32 @@ public class UIController : MonoBehaviour
 		case UIBoxType.AboutUsBox:
 			AboutUsBoxScr.preBoxType = curBoxType;
 			AboutUsBoxScr.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			BlackBGControl.Instance.ShowBlackBG(19, 0.5f, 0.5f, EventLayer.UI);
 			break;
 			
 		case UIBoxType.VipBox:
 			VipBoxSrc.preBoxType = curBoxType;
 			VipBoxSrc.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			BlackBGControl.Instance.ShowBlackBG(60, 0.5f, 0.5f, EventLayer.UI);
 			break;
 			
 		case UIBoxType.VipGiftBox:
 			VipGiftBoxSrc.preBoxType = curBoxType;
 			VipGiftBoxSrc.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		case UIBoxType.TryRoleBox:
 			// The trial box always returns to the copy screen, whatever screen opened it.
 			TryRoleBoxSrc.preBoxType = UIBoxType.DuplicateBox;
 			TryRoleBoxSrc.Show();
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.Dialog);
-			MonoSingletonBase<DialogCameraLayerControl>.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
+			EventLayerController.Instance.SetEventLayer(EventLayer.Dialog);
+			DialogCameraLayerControl.Instance.SetEventLayer(DialogCameraLayerControl.DialogEventLayer.Dialog);
 			break;
 			
 		}
@@ -956,7 +956,7 @@ public class UIController : MonoBehaviour
 			
 		case UIBoxType.LoginBox:
 			curBoxType = LoginBoxScr.preBoxType;
-			MonoSingletonBase<EventLayerController>.Instance.SetEventLayer(EventLayer.UI);
+			EventLayerController.Instance.SetEventLayer(EventLayer.UI);
 			BlackBGControl.Instance.HideBlackBG(0.5f);
 			break;
 		case UIBoxType.AboutUsBox:

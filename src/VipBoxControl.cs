@@ -99,7 +99,7 @@ public class VipBoxControl : UIBoxBase
     {
         AudioManger.Instance.StopSound(AudioManger.SoundName.FireWorkLoop);
         AudioManger.Instance.UnPauseMusic();
-        gameObject.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     void CloseBtOnClick()

@@ -68,7 +68,7 @@ public class VipGiftBoxControl : UIBoxBase
     {
         AudioManger.Instance.StopSound(AudioManger.SoundName.FireWorkLoop);
         AudioManger.Instance.UnPauseMusic();
-        gameObject.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     void CloseBtOnClick()
