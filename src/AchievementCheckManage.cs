@@ -141,7 +141,7 @@ public class AchievementCheckManage : MonoSingletonBase<AchievementCheckManage>
                                         }
                                         else
                                         {
-                                            UpdateMeiriState(id, k, (float)num);
+                                            UpdateMeiriState(id, k, num);
                                         }
                                     }
                                 }

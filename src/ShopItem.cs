@@ -44,8 +44,8 @@ public class ShopItem : MonoBehaviour
 	public void Init(int itemId)
 	{
 		ItemID = itemId;
-		buyType = (ShopItemType)(int)Enum.Parse(typeof(ShopItemType), ShopData.Instance.GetBuyType(ItemID));
-		giftType = (ShopItemType)(int)Enum.Parse(typeof(ShopItemType), ShopData.Instance.GetGiftType(ItemID));
+		buyType = (ShopItemType)Enum.Parse(typeof(ShopItemType), ShopData.Instance.GetBuyType(ItemID));
+		giftType = (ShopItemType)Enum.Parse(typeof(ShopItemType), ShopData.Instance.GetGiftType(ItemID));
 		payCodeIndex = PayData.Instance.GetPayCode(ShopData.Instance.GetPayDataID(ItemID));
 		SetBuyButtonText();
 		SetIconSprite();
@@ -167,7 +167,7 @@ public class ShopItem : MonoBehaviour
 	{
 		if (buyType != ShopItemType.DoubleCoin || PlayerData.Instance.GetForeverMultipleCoin() != 1)
 		{
-			PayBuild.PayBuildPayManage.Instance.Pay(payCodeIndex, new PayBuild.PayBuildPayManage.PayCallBack(PayCallBack));
+			PayBuild.PayBuildPayManage.Instance.Pay(payCodeIndex, PayCallBack);
 		}
 	}
 
@@ -180,7 +180,7 @@ public class ShopItem : MonoBehaviour
 			{
 			case ShopItemType.DoubleCoin:
 				PlayerData.Instance.SetForeverMultipleCoin(1);
-				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever, new string[2]
+				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever, new string[]
 				{
 					"用户钻石数",
 					PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
@@ -191,7 +191,7 @@ public class ShopItem : MonoBehaviour
 				break;
 			case ShopItemType.Coin:
 				PlayerData.Instance.AddItemNum(PlayerData.ItemType.Coin, buyCount);
-				CollectInfoEvent.SendEventWithCount(CollectInfoEvent.EventType.Purchase_Gold_, (buyCount + giftCount).ToString(), new string[2]
+				CollectInfoEvent.SendEventWithCount(CollectInfoEvent.EventType.Purchase_Gold_, (buyCount + giftCount).ToString(), new string[]
 				{
 					"用户钻石数",
 					PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
@@ -203,10 +203,10 @@ public class ShopItem : MonoBehaviour
 				int num = buyCount;
 				if (AndroidConfigureAgent.Instance.OpenActivity)
 				{
-					num += Mathf.CeilToInt(0.2f * (float)buyCount);
+					num += Mathf.CeilToInt(0.2f * buyCount);
 				}
 				PlayerData.Instance.AddItemNum(PlayerData.ItemType.Jewel, num);
-				CollectInfoEvent.SendEventWithCount(CollectInfoEvent.EventType.Purchase_Jewel_, (buyCount + giftCount).ToString(), new string[2]
+				CollectInfoEvent.SendEventWithCount(CollectInfoEvent.EventType.Purchase_Jewel_, (buyCount + giftCount).ToString(), new string[]
 				{
 					"用户钻石数",
 					PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
@@ -216,7 +216,7 @@ public class ShopItem : MonoBehaviour
 			}
 			case ShopItemType.Power:
 				PlayerData.Instance.AddStrength(buyCount);
-				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_Strength_Gift, new string[2]
+				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_Strength_Gift, new string[]
 				{
 					"购买体力值",
 					buyCount.ToString()

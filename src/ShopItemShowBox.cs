@@ -103,7 +103,7 @@ public class ShopItemShowBox : UIBoxBase
 	{
 		ItemID = itemID;
 		TitleText.SetSprite(ShopData.Instance.GetName(itemID));
-		shopItemType = (ShopItemType)(int)Enum.Parse(typeof(ShopItemType), ShopData.Instance.GetBuyType(ItemID));
+		shopItemType = (ShopItemType)Enum.Parse(typeof(ShopItemType), ShopData.Instance.GetBuyType(ItemID));
 		string text;
 		string text2;
 		PayJsonType payType = PayJsonType.Shop;
@@ -178,7 +178,7 @@ public class ShopItemShowBox : UIBoxBase
 
 	private void ConfirmBtOnClick()
 	{
-        PayBuild.PayBuildPayManage.Instance.Pay(PayData.Instance.GetPayCode(payItemType), new PayBuild.PayBuildPayManage.PayCallBack(PayCallBack));
+        PayBuild.PayBuildPayManage.Instance.Pay(PayData.Instance.GetPayCode(payItemType), PayCallBack);
 	}
 
 	private void CloseBtOnClick()
@@ -194,7 +194,7 @@ public class ShopItemShowBox : UIBoxBase
 			{
 			case ShopItemType.DoubleCoin:
 				PlayerData.Instance.SetForeverMultipleCoin(1);
-				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever, new string[2]
+				CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_DoubleCoin_forever, new string[]
 				{
 					"用户钻石数",
 					PlayerData.Instance.GetItemNum(PlayerData.ItemType.Jewel).ToString()
@@ -204,7 +204,7 @@ public class ShopItemShowBox : UIBoxBase
 				break;
 			case ShopItemType.Power:
 				PlayerData.Instance.AddStrength(120);
-                CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_Strength_Gift, new string[2]
+                CollectInfoEvent.SendEvent(CollectInfoEvent.EventType.Purchase_Strength_Gift, new string[]
 				{
 					"购买体力值",
                     (buyCount + giftCount).ToString()

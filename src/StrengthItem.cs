@@ -28,7 +28,7 @@ public class StrengthItem : MonoBehaviour
         this.cost = cost;
 
         tmStrengthAdd.text = "X" + strengthAdd;
-        tmCost.text = cost.ToString() + "";
+        tmCost.text = cost.ToString();
     }
 
     //按照金币购买

@@ -93,7 +93,7 @@ public class VipGiftBoxControl : UIBoxBase
         PlayerData.Instance.AddItemNum(PlayerData.ItemType.ProtectShield, 1);
 
         //购买大礼包
-        string sysTime = DateTime.Now.ToShortDateString().ToString();
+        string sysTime = DateTime.Now.ToShortDateString();
         PlayerData.Instance.setVipDateTime(sysTime);
         DuplicateBoxManage.Instance.updateVipGiftShow();
 
