@@ -200,12 +200,12 @@ public class ShopItem : MonoBehaviour
 				break;
 			case ShopItemType.Jewel:
 			{
-				int num = buyCount;
+				int jewelNum = buyCount;
 				if (AndroidConfigureAgent.Instance.OpenActivity)
 				{
-					num += Mathf.CeilToInt(0.2f * buyCount);
+					jewelNum += Mathf.CeilToInt(0.2f * buyCount);
 				}
-				PlayerData.Instance.AddItemNum(PlayerData.ItemType.Jewel, num);
+				PlayerData.Instance.AddItemNum(PlayerData.ItemType.Jewel, jewelNum);
 				CollectInfoEvent.SendEventWithCount(CollectInfoEvent.EventType.Purchase_Jewel_, (buyCount + giftCount).ToString(), new string[]
 				{
 					"用户钻石数",

@@ -104,8 +104,7 @@ public class ShopItemShowBox : UIBoxBase
 		ItemID = itemID;
 		TitleText.SetSprite(ShopData.Instance.GetName(itemID));
 		shopItemType = (ShopItemType)Enum.Parse(typeof(ShopItemType), ShopData.Instance.GetBuyType(ItemID));
-		string text;
-		string text2;
+		string buttonText;
 		PayJsonType payType = PayJsonType.Shop;
 		switch (shopItemType)
 		{
@@ -118,20 +117,20 @@ public class ShopItemShowBox : UIBoxBase
 		}
 		if (PayJsonData.Instance.GetIsJsonCtrlBt())
 		{
-			text = PayJsonData.Instance.GetButtonText(payType, PayData.Instance.GetCost(ShopData.Instance.GetPayDataID(itemID)));
+			buttonText = PayJsonData.Instance.GetButtonText(payType, PayData.Instance.GetCost(ShopData.Instance.GetPayDataID(itemID)));
 		}
 		else
 		{
-			text = PayData.Instance.GetPayBtName(ShopData.Instance.GetPayDataID(itemID));
+			buttonText = PayData.Instance.GetPayBtName(ShopData.Instance.GetPayDataID(itemID));
 		}
-		text2 = PayJsonData.Instance.GetHintText(payType);
+		string hintText = PayJsonData.Instance.GetHintText(payType);
 		if (PayJsonData.Instance.GetHintTextDependOnBt())
 		{
-			DescText.text = "\"" + text + "\"" + text2;
+			DescText.text = "\"" + buttonText + "\"" + hintText;
 		}
 		else
 		{
-			DescText.text = text2;
+			DescText.text = hintText;
 		}
 		CloseBtSprite.SetSprite(PayJsonData.Instance.GetCloseBtSprite(payType));
 		CloseBtSprite.scale = PayJsonData.Instance.GetCloseBtScale(payType);
@@ -146,7 +145,7 @@ public class ShopItemShowBox : UIBoxBase
 		{
 			DescText.OutlineColor = PayJsonData.Instance.GetHintTextOutlineColor(payType);
 		}
-		GetBtText.text = text;
+		GetBtText.text = buttonText;
 		string discountText = ShopData.Instance.GetDiscountText(itemID);
 		if (discountText.CompareTo("0") == 0)
 		{
