@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static PlayerData.ItemType;
 
-/// <summary>The menu boxes' jobs (JOBS.md 11 to 20) and the rules they rest on.</summary>
+/// <summary>The menu boxes' jobs and the rules they rest on.</summary>
 public class BoxJobsTests : SceneTest
 {
 	public BoxJobsTests()

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static PlayerData.ItemType;
 
-/// <summary>The game scene's jobs (JOBS.md 21 to 26) and the rules they rest on.</summary>
+/// <summary>The game scene's jobs and the rules they rest on.</summary>
 public class GameJobsTests : SceneTest
 {
 	static void StartGame(string mission = "", bool newPlayer = false)

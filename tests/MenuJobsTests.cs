@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using static AchievementType;
 
-/// <summary>The menu scene's jobs (JOBS.md 1 to 10) and the rules they rest on.</summary>
+/// <summary>The menu scene's jobs and the rules they rest on.</summary>
 public class MenuJobsTests : SceneTest
 {
 	static readonly int[][] Pools =
